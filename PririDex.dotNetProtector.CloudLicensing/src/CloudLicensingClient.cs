@@ -22,8 +22,6 @@ namespace PririDex.dotNetProtector.CloudLicensing
 		{
 			byte[] licInfo = null;
 			byte[] appName = null;
-			uint majorCast;
-			uint minorCast;
 			IntPtr ptrLicInfo;
 			IntPtr ptrLicInfos;
 			IntPtr ptrAppName;
@@ -31,8 +29,8 @@ namespace PririDex.dotNetProtector.CloudLicensing
 			IntPtr ptrLicId;
 			IntPtr ptrPubId;
 			GCHandle hLicInfo;
+			GCHandle hLicInfos;
 			GCHandle hAppName;
-			GCHandle hName;
 			GCHandle hKeyset;
 			GCHandle hLicId;
 			GCHandle hPubId;
@@ -46,7 +44,7 @@ namespace PririDex.dotNetProtector.CloudLicensing
 			hPubId = GCHandle.Alloc( PublisherId, GCHandleType.Pinned );
 			hLicId = GCHandle.Alloc( LicenseId, GCHandleType.Pinned );
 			hKeyset = GCHandle.Alloc( Keyset, GCHandleType.Pinned );
-			hAppName = GCHandle.Alloc( LicenseInfos, GCHandleType.Pinned );
+			hLicInfos = GCHandle.Alloc( LicenseInfos, GCHandleType.Pinned );
 			hLicInfo = GCHandle.Alloc( licInfo, GCHandleType.Pinned );
 
 			ptrLicInfo = Marshal.UnsafeAddrOfPinnedArrayElement( licInfo, 0 );
@@ -56,7 +54,7 @@ namespace PririDex.dotNetProtector.CloudLicensing
 			// The trailing '\0' gives the native side a NUL-terminated UTF-8 name. Non-ASCII names
 			// take more bytes than characters.
 			appName = System.Text.Encoding.UTF8.GetBytes( Name.Name + '\0' );
-			hName = GCHandle.Alloc( appName, GCHandleType.Pinned );
+			hAppName = GCHandle.Alloc( appName, GCHandleType.Pinned );
 
 			ptrAppName = Marshal.UnsafeAddrOfPinnedArrayElement( appName, 0 );
 			ptrLicId = Marshal.UnsafeAddrOfPinnedArrayElement( LicenseId, 0 );
@@ -64,16 +62,13 @@ namespace PririDex.dotNetProtector.CloudLicensing
 
 			// Only the low 16 bits of each version part reach the native call. For example, a
 			// minor of 70000 arrives as 4464.
-			majorCast = (uint)Name.Version.Major;
-			minorCast = (ushort)Name.Version.Minor;
-
 			UnsafeNativeMethods.SLicenseClient_BuildCloudLicenseA__FUC6AGUC3AGUC3AEPBDK2UC2DEEC1PAUC0Y09K2DEEXZ
 				(
 				(byte*)ptrPubId,
 				(byte*)ptrLicId,
 				(byte*)ptrAppName,
-				(ushort)majorCast,
-				(ushort)minorCast,
+				(ushort)Name.Version.Major,
+				(ushort)Name.Version.Minor,
 				(byte*)ptrLicInfos,
 				(byte*)ptrKeyset,
 				(byte*)ptrLicInfo
@@ -81,10 +76,10 @@ namespace PririDex.dotNetProtector.CloudLicensing
 
 			hLicInfo.Free();
 			hKeyset.Free();
-			hAppName.Free();
+			hLicInfos.Free();
 			hLicId.Free();
 			hPubId.Free();
-			hName.Free();
+			hAppName.Free();
 
 			return ( licInfo );
 		}
