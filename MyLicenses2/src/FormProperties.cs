@@ -147,13 +147,13 @@ namespace MyLicenses
                 sp.Tolerance = (byte)(b[0] & 0x1F);
                 // The same bytes 8-9 that hold the license count in the multiple layout hold
                 // device-kind flags here.
-                ushort lc = Utilities.ReadUInt16(b, 8);
+                ushort kinds = Utilities.ReadUInt16(b, 8);
                 List<string> items = new List<string>();
-                if ((lc & 1) != 0) items.Add("Computer");
-                if ((lc & 2) != 0) items.Add("Usb");
-                if ((lc & 4) != 0) items.Add("Smart BIOS");
-                if ((lc & 8) != 0) items.Add("MAC Address");
-                if ((lc & 16) != 0) items.Add("User");
+                if ((kinds & 1) != 0) items.Add("Computer");
+                if ((kinds & 2) != 0) items.Add("Usb");
+                if ((kinds & 4) != 0) items.Add("Smart BIOS");
+                if ((kinds & 8) != 0) items.Add("MAC Address");
+                if ((kinds & 16) != 0) items.Add("User");
                 sp.Allowedkinds = string.Join(" / ", items.ToArray());
             }
 
