@@ -41,7 +41,7 @@ namespace MyLicenses
 
 			if((b[2] & 128)!= 0)
 			{
-				//multuple license
+				//multiple license
 
 				MultipleProps mp = new MultipleProps();
 				p = mp;
@@ -51,13 +51,13 @@ namespace MyLicenses
 				mp.LicenseCount = lic_count == 0 ? "Unlimited (Site)" : lic_count.ToString();
 				// The low five bits of byte 0 hold the allowed kinds here. The single branch reads
 				// the same bits as Tolerance. Bit 7 of byte 0 is Persist and is masked out.
-				byte allowd_kind = (byte)(b[0] & 31);
+				byte allowed_kinds = (byte)(b[0] & 31);
 
-				bool b0 = (allowd_kind & 16) != 0;//site
-				bool b1 = (allowd_kind & 8) != 0;//device
-				bool b2 = (allowd_kind & 4) != 0;//user
-				bool b3 = (allowd_kind & 2) != 0;//conc device
-				bool b4 = (allowd_kind & 1) != 0;//conc user
+				bool b0 = (allowed_kinds & 16) != 0;//site
+				bool b1 = (allowed_kinds & 8) != 0;//device
+				bool b2 = (allowed_kinds & 4) != 0;//user
+				bool b3 = (allowed_kinds & 2) != 0;//conc device
+				bool b4 = (allowed_kinds & 1) != 0;//conc user
 
 				List<string> l = new List<string>();
 				if(b0)
@@ -82,13 +82,13 @@ namespace MyLicenses
 				SingleProps sp = new SingleProps();
 				p = sp;
 				sp.Tolerance = (byte)(b[0] & 31);
-				UInt16 allowd_kind = Utilities.ReadUInt16(b, 8);
+				UInt16 allowed_kinds = Utilities.ReadUInt16(b, 8);
 
-				bool b0 = (allowd_kind  & 1) != 0;//computer
-				bool b1 = (allowd_kind  & 2) != 0;//usb .
-				bool b2 = (allowd_kind  & 4) != 0;//motherboard
-				bool b3 = (allowd_kind  & 8) != 0;//mac
-				bool b4 = (allowd_kind  & 16) != 0;//user
+				bool b0 = (allowed_kinds  & 1) != 0;//computer
+				bool b1 = (allowed_kinds  & 2) != 0;//usb .
+				bool b2 = (allowed_kinds  & 4) != 0;//motherboard
+				bool b3 = (allowed_kinds  & 8) != 0;//mac
+				bool b4 = (allowed_kinds  & 16) != 0;//user
 
 				List<string> l = new List<string>();
 				if(b0)

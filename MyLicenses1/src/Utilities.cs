@@ -1,7 +1,7 @@
 namespace MyLicenses
 {
     /// <summary>
-    /// General purpose methods for working whit buffers.
+    /// General purpose methods for working with buffers.
     /// </summary>
     class Utilities
     {
